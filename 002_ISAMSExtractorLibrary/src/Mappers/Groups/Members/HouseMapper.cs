@@ -1,0 +1,22 @@
+using FrogExtractorLibrary.Data;
+using FrogExtractorLibrary.Data.Users;
+using FrogExtractorLibrary.Data.Users.Relationships;
+using FrogExtractorLibrary.Data.Groups.Members;
+using FrogExtractorLibrary.Data.Attendance;
+using FrogExtractorLibrary.Data.Behaviours;
+using FrogExtractorLibrary.Data.Assessment;
+using FrogExtractorLibrary.Data.Timetables;
+using FrogExtractorLibrary.Data.Gradesets;
+using FrogExtractorLibrary.Settings;
+using FrogExtractorLibrary.Utility;
+
+namespace ISAMSExtractorLibrary.Mappers.Groups.Members
+{
+    /// <summary>
+    /// This group-members mapper has no members yet; it shares its name with the groups HouseMapper
+    /// and is told apart by namespace.
+    /// </summary>
+    public class HouseMapper
+    {
+    }
+}

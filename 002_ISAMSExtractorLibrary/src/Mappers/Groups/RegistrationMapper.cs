@@ -1,0 +1,22 @@
+using FrogExtractorLibrary.Data;
+using FrogExtractorLibrary.Data.Users;
+using FrogExtractorLibrary.Data.Users.Relationships;
+using FrogExtractorLibrary.Data.Groups.Members;
+using FrogExtractorLibrary.Data.Attendance;
+using FrogExtractorLibrary.Data.Behaviours;
+using FrogExtractorLibrary.Data.Assessment;
+using FrogExtractorLibrary.Data.Timetables;
+using FrogExtractorLibrary.Data.Gradesets;
+using FrogExtractorLibrary.Settings;
+using FrogExtractorLibrary.Utility;
+
+namespace ISAMSExtractorLibrary.Mappers.Groups
+{
+    /// <summary>
+    /// This mapper has no members yet; it shares its name with the members RegistrationMapper and
+    /// is told apart by namespace.
+    /// </summary>
+    public class RegistrationMapper
+    {
+    }
+}
