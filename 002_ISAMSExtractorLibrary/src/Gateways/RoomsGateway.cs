@@ -38,7 +38,7 @@ namespace ISAMSExtractorLibrary.Gateways
             return true;
         }
 
-        protected override List<Room> _Extract(School school)
+        protected override List<Room> _Extract(FrogExtractorLibrary.Settings.School school)
         {
             Dictionary<string, Room> rooms = new Dictionary<string, Room>();
             Room data;

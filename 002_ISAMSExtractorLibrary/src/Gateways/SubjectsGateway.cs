@@ -41,7 +41,7 @@ namespace ISAMSExtractorLibrary.Gateways
         /// <summary>
         /// Walks every department's subjects and keeps those whose Active element is exactly "1".
         /// </summary>
-        protected override List<Subject> _ExtractActive(School school)
+        protected override List<Subject> _ExtractActive(FrogExtractorLibrary.Settings.School school)
         {
             Dictionary<string, Subject> temp = new Dictionary<string, Subject>();
             Subject data;
