@@ -280,7 +280,7 @@ namespace ISAMSExtractorLibrary
                 // one bad entry does not stop the rest from loading.
                 try
                 {
-                    setIdToSetCodeDictionary.Add(set["SetCode"].InnerText, set.Attributes["id"].InnerText);
+                    setIdToSetCodeDictionary.Add(set["SetCode"].InnerText, set.Attributes["Id"].InnerText);
                 }
                 catch (Exception)
                 {

@@ -52,8 +52,8 @@ namespace ISAMSExtractorLibrary.Gateways.Users.Relationships
 
                 if (parent != null)
                 {
-                    // Links are keyed by the contact id alone, so a parent with several children
-                    // keeps only the first child's link.
+                    // Links are keyed by the row's id, so a parent with several children keeps a
+                    // link to each.
                     if (!parents.ContainsKey(parent.Id))
                     {
                         parents.Add(parent.Id, parent);
@@ -81,12 +81,7 @@ namespace ISAMSExtractorLibrary.Gateways.Users.Relationships
             // parents gateway.
             String prefix = school.LACode + "/" + school.SchoolCode + "/";
 
-            // This value is overwritten at once, but the read still throws if the ID element is
-            // missing.
             data.Id = node["ID"].InnerText.Replace(prefix, "");
-
-            data.Id = node["ContactID"].InnerText.Replace(prefix, "");
-            data.Id = data.Id.Replace("0000/0000/", "");
 
             data.ParentId = node["ContactID"].InnerText.Replace(prefix, "");
             data.ParentId = data.ParentId.Replace("0000/0000/", "");
@@ -96,9 +91,7 @@ namespace ISAMSExtractorLibrary.Gateways.Users.Relationships
 
             data.ParentalResponsibililty = true;
 
-            // The relationship is chosen from StudentID; an id never equals these words, so this
-            // gives UNKNOWN.
-            switch (node["StudentID"].InnerText.ToLower())
+            switch (node["Relationship"].InnerText.ToLower())
             {
                 case "father":
                     data.RelationshipType = RelationshipType.FATHER;
