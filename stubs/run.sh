@@ -8,7 +8,7 @@ rm -f stubs/RecordsServer/cert.pem
 log=$(mktemp)
 dotnet stubs/RecordsServer/bin/Debug/net10.0/RecordsServer.dll > "$log" 2>&1 &
 server=$!
-trap 'kill $server 2>/dev/null; rm -f "$log"' EXIT
+trap 'kill $server 2>/dev/null; wait $server; rm -f "$log"' EXIT
 until grep -q 'on https' "$log"; do
     kill -0 $server 2>/dev/null || { cat "$log"; exit 1; }
     sleep 0.2

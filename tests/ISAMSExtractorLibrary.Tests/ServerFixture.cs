@@ -31,11 +31,6 @@ namespace ISAMSExtractorLibrary.Tests
         /// </summary>
         public School School { get; }
 
-        public string Url
-        {
-            get { return "localhost:" + server.Port; }
-        }
-
         /// <summary>
         /// A school with a new Guid, which makes the client fetch afresh.
         /// </summary>
@@ -48,7 +43,7 @@ namespace ISAMSExtractorLibrary.Tests
                 SchoolCode = "4567",
                 CustomSettings = new Dictionary<string, string>
                 {
-                    { "Url", url ?? Url },
+                    { "Url", url ?? "localhost:" + server.Port },
                     { "BaseKey", baseKey },
                     { "Username", "extract" },
                     { "Password", "stand-in-password" }
