@@ -111,7 +111,7 @@ namespace ISAMSExtractorLibrary.Tests
         {
             var links = Controller.Instance.Users().Parents().Relationships().Extract(fixture.School);
 
-            Assert.Equal(new[] { "9001", "9002", "0000/0000/9003" }, links.Select(l => l.Id));
+            Assert.Equal(new[] { "9001", "9002", "9003" }, links.Select(l => l.Id));
             Assert.Equal(new[] { "C1", "C1", "C2" }, links.Select(l => l.ParentId));
             Assert.Equal(new[] { "P001", "P003", "P002" }, links.Select(l => l.ChildId));
             Assert.Equal(new[] { RelationshipType.MOTHER, RelationshipType.STEP_PARENT, RelationshipType.FATHER }, links.Select(l => l.RelationshipType));

@@ -82,6 +82,7 @@ namespace ISAMSExtractorLibrary.Gateways.Users.Relationships
             String prefix = school.LACode + "/" + school.SchoolCode + "/";
 
             data.Id = node["ID"].InnerText.Replace(prefix, "");
+            data.Id = data.Id.Replace("0000/0000/", "");
 
             data.ParentId = node["ContactID"].InnerText.Replace(prefix, "");
             data.ParentId = data.ParentId.Replace("0000/0000/", "");
