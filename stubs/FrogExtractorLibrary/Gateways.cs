@@ -8,11 +8,16 @@ using FrogExtractorLibrary.Settings;
 namespace FrogExtractorLibrary.Gateways
 {
     /// <summary>
-    /// A section that answers one Has.
+    /// A section that answers one Has, public through Has().
     /// </summary>
     public abstract class SectionGateway
     {
         protected abstract bool _Has();
+
+        public bool Has()
+        {
+            return _Has();
+        }
     }
 
     /// <summary>
@@ -21,11 +26,6 @@ namespace FrogExtractorLibrary.Gateways
     public abstract class SectionGateway<T> : SectionGateway
     {
         protected abstract List<T> _Extract(School school);
-
-        public bool Has()
-        {
-            return _Has();
-        }
 
         public List<T> Extract(School school)
         {
@@ -386,11 +386,6 @@ namespace FrogExtractorLibrary.Gateways.Users
         protected abstract bool _HasDualReg();
 
         protected abstract bool _HasGuest();
-
-        public bool Has()
-        {
-            return _Has();
-        }
 
         public List<Parent> ExtractParents(School school)
         {
