@@ -68,8 +68,10 @@ namespace ISAMSExtractorLibrary
                 if (We.Response != null)
                 {
                     // The error body is read but not kept; only the exception is recorded.
-                    StreamReader streamReader = new StreamReader(We.Response.GetResponseStream());
-                    string ErrMessage = streamReader.ReadToEnd();
+                    using (StreamReader streamReader = new StreamReader(We.Response.GetResponseStream()))
+                    {
+                        string ErrMessage = streamReader.ReadToEnd();
+                    }
                 }
             }
             catch (NotSupportedException ns)

@@ -50,11 +50,12 @@ namespace ISAMSExtractorLibrary
         {
             if (instance == null)
             {
-                instance = new iSAMSClient();
-                instance.school = school;
+                iSAMSClient client = new iSAMSClient();
+                client.school = school;
                 // Fetches the document straight away, so a first call can throw any web or XML
-                // error raised by Populate.
-                instance.Populate(school);
+                // error raised by Populate; the client is kept only once its document is loaded.
+                client.Populate(school);
+                instance = client;
             }
             else if (instance.school == null)
             {
@@ -63,9 +64,10 @@ namespace ISAMSExtractorLibrary
             }
             else if (instance.school.Guid != school.Guid)
             {
-                instance = new iSAMSClient();
-                instance.school = school;
-                instance.Populate(school);
+                iSAMSClient client = new iSAMSClient();
+                client.school = school;
+                client.Populate(school);
+                instance = client;
             }
 
             return instance;
@@ -94,14 +96,17 @@ namespace ISAMSExtractorLibrary
                 XmlDocument oldDoc = new XmlDocument();
                 // The start and end query values are fixed, so every fetch asks for the same
                 // range.
-                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new Uri("https://" + school.CustomSettings["Url"] + "/modules/iSAMSManager/configuration/integration/handler.ashx?product=frog&username=" + school.CustomSettings["Username"] + "&password=" + school.CustomSettings["Password"] + "&start=1384940356&end=1384940357"));
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new Uri("https://" + school.CustomSettings["Url"] + "/modules/iSAMSManager/configuration/integration/handler.ashx?product=frog&username=" + school.CustomSettings["Username"] + "&password=" + HttpUtility.UrlEncode(school.CustomSettings["Password"]) + "&start=1384940356&end=1384940357"));
                 webRequest.ContentType = "application/x-www-form-urlencoded";
                 // Timeout is in milliseconds: 300 * 1000 gives 300 seconds, far longer than the 5
                 // seconds Populate allows.
                 webRequest.Timeout = 300 * 1000;
 
-                string xml = new StreamReader(webRequest.GetResponse().GetResponseStream()).ReadToEnd();
-
+                string xml;
+                using (StreamReader reader = new StreamReader(webRequest.GetResponse().GetResponseStream()))
+                {
+                    xml = reader.ReadToEnd();
+                }
 
                 oldDoc = new XmlDocument();
                 oldDoc.LoadXml(xml);
@@ -160,10 +165,11 @@ namespace ISAMSExtractorLibrary
                 {
                     using (StreamReader stream = new StreamReader(responseStream))
                     {
-                        doc = new XmlDocument();
-                        // doc is replaced only once the response has been read; if LoadXml throws,
-                        // doc holds an empty document rather than the previous one.
-                        doc.LoadXml(stream.ReadToEnd());
+                        XmlDocument fetched = new XmlDocument();
+                        // doc is replaced only once the response has been read and parsed; if
+                        // reading or LoadXml throws, doc keeps what it held before.
+                        fetched.LoadXml(stream.ReadToEnd());
+                        doc = fetched;
 
                         return true;
                     }
@@ -201,7 +207,11 @@ namespace ISAMSExtractorLibrary
                 requestStream.Write(bytes, 0, bytes.Length);
             }
 
-            string xml = new StreamReader(webRequest.GetResponse().GetResponseStream()).ReadToEnd();
+            string xml;
+            using (StreamReader reader = new StreamReader(webRequest.GetResponse().GetResponseStream()))
+            {
+                xml = reader.ReadToEnd();
+            }
 
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xml);
@@ -238,9 +248,9 @@ namespace ISAMSExtractorLibrary
 
             foreach (XmlNode teacherMember in teacherMembers)
             {
-                // Add throws on a repeated UserCode, and a StaffMember without UserCode or id
-                // fails with a null reference.
-                teacherIdToTeacherUserCodeDictionary.Add(teacherMember["UserCode"].InnerText, teacherMember.Attributes["id"].InnerText);
+                // A repeated UserCode keeps its first staff id; a StaffMember without UserCode or
+                // id fails with a null reference.
+                teacherIdToTeacherUserCodeDictionary.TryAdd(teacherMember["UserCode"].InnerText, teacherMember.Attributes["id"].InnerText);
             }
         }
 

@@ -20,6 +20,7 @@ namespace ISAMSExtractorLibrary.Tests
         [Fact]
         public void Negative_IsEachDetainedPupil_ThenNegativeConductRecordsInTheRange()
         {
+            Assert.True(Controller.Instance.Behaviour().Negative().HasByDates());
             var negative = Controller.Instance.Behaviour().Negative().ExtractByDates(fixture.School, From, To);
 
             Assert.Equal(new[] { "601#P002", "601#P003", "502", "503" }, negative.Select(n => n.Id));
@@ -44,6 +45,7 @@ namespace ISAMSExtractorLibrary.Tests
         [Fact]
         public void Positive_IsPositiveConductRecordsInTheRangeOnly()
         {
+            Assert.True(Controller.Instance.Behaviour().Positive().HasByDates());
             var positive = Controller.Instance.Behaviour().Positive().ExtractByDates(fixture.School, From, To);
 
             // Record 504 is positive but dated 2014-05-01.

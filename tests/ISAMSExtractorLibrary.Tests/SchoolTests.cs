@@ -53,14 +53,16 @@ namespace ISAMSExtractorLibrary.Tests
         {
             var instances = Controller.Instance.Timetables().Instances().Extract(fixture.School);
 
-            // Weeks starting 2013-09-01 up to 2014-07-20 inclusive: 47, with four periods each.
+            // Weeks starting 2013-09-01 up to 2014-07-20 inclusive: 47, in each of which both Weeks of the
+            // structure give their two periods.
             Assert.Equal(47 * 4, instances.Count);
             var first = instances[0];
             Assert.Equal("2013-09-02#11", first.Id);
             Assert.Equal("11", first.PeriodId);
             Assert.Equal(new DateTime(2013, 9, 2, 9, 0, 0), first.Start);
             Assert.Equal(new DateTime(2013, 9, 2, 9, 50, 0), first.End);
-            Assert.Equal("2013-09-03#22", instances[3].Id);
+            Assert.Equal("2013-09-09#12", instances[3].Id);
+            Assert.Equal("2013-09-03#21", instances[47 * 2].Id);
             Assert.Equal(new DateTime(2014, 7, 22, 10, 0, 0), instances.Last().Start);
         }
 
@@ -81,6 +83,7 @@ namespace ISAMSExtractorLibrary.Tests
         {
             var codes = Controller.Instance.Attendance().Codes();
 
+            Assert.True(codes.HasRegistration());
             var registration = codes.ExtractRegistration(fixture.School);
 
             Assert.Equal(new[] { "1", "2" }, registration.Select(c => c.Id));
@@ -94,6 +97,7 @@ namespace ISAMSExtractorLibrary.Tests
         {
             var client = iSAMSClient.Instance(fixture.School);
 
+            // Staff 13 repeats the UserCode JSM; the first staff member with a code keeps it.
             Assert.Equal("11", client.TeacherIdFromTeacherUserCode("JSM"));
             Assert.Equal("12", client.TeacherIdFromTeacherUserCode("TBR"));
             Assert.Equal("", client.TeacherIdFromTeacherUserCode("XYZ"));

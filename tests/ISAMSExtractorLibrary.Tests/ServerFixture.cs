@@ -16,11 +16,16 @@ namespace ISAMSExtractorLibrary.Tests
     {
         public const string ApiKey = "stand-in-api-key";
 
+        /// <summary>
+        /// Holds characters that a query string reserves.
+        /// </summary>
+        private const string Password = "stand in&pass+word";
+
         private readonly RecordsServer.Running server;
 
         public ServerFixture()
         {
-            server = RecordsServer.Server.Start(new RecordsServer.Options { Port = 0, CertFile = Path.GetTempFileName() });
+            server = RecordsServer.Server.Start(new RecordsServer.Options { Port = 0, Password = Password, CertFile = Path.GetTempFileName() });
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
                 certificate != null && certificate.GetCertHashString() == server.Certificate.GetCertHashString();
             School = NewSchool(ApiKey);
@@ -46,7 +51,7 @@ namespace ISAMSExtractorLibrary.Tests
                     { "Url", url ?? "localhost:" + server.Port },
                     { "BaseKey", baseKey },
                     { "Username", "extract" },
-                    { "Password", "stand-in-password" }
+                    { "Password", Password }
                 }
             };
         }

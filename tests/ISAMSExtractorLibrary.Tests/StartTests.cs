@@ -53,11 +53,12 @@ namespace ISAMSExtractorLibrary.Tests
             Assert.StartsWith("iSAMS 1.2.0 (Operational)", output);
             Assert.Contains("Active pupils (3)", output);
             Assert.Contains("\"Id\":\"P001\"", output);
-            Assert.Contains("Teaching staff (2)", output);
+            Assert.Contains("Teaching staff (3)", output);
             Assert.Contains("Teaching groups (2)", output);
             Assert.Contains("Rooms (3)", output);
             Assert.Contains("Parents: not supplied by this source", output);
             Assert.Contains("Timetable lessons: not supplied by this source", output);
+            Assert.Contains("Attendance registration codes (2)", output);
             Assert.Contains("Attendance lesson codes (0)", output);
         }
 
@@ -86,6 +87,17 @@ namespace ISAMSExtractorLibrary.Tests
         public void ConnectionTest_AnswersTrueAgainstTheServer()
         {
             Assert.True(Controller.Instance.ConnectionTest(fixture.NewSchool(ServerFixture.ApiKey)));
+        }
+
+        [Fact]
+        public void Extract_AfterAFailedFirstFetch_FetchesAgain()
+        {
+            var school = fixture.NewSchool("wrong-key");
+            Assert.False(Controller.Instance.ConnectionTest(school));
+
+            school.CustomSettings["BaseKey"] = ServerFixture.ApiKey;
+
+            Assert.Equal(3, Controller.Instance.Rooms().Extract(school).Count);
         }
 
         [Theory]

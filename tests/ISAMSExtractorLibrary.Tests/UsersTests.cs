@@ -66,7 +66,7 @@ namespace ISAMSExtractorLibrary.Tests
         {
             var staff = Controller.Instance.Users().Staff().ExtractTeaching(fixture.School);
 
-            Assert.Equal(new[] { "JSM", "TBR" }, staff.Select(s => s.Id));
+            Assert.Equal(new[] { "JSM", "TBR", "JSM" }, staff.Select(s => s.Id));
             var jo = staff[0];
             Assert.Equal("JSM", jo.StaffCode);
             Assert.Equal("Jo", jo.ChosenForename);

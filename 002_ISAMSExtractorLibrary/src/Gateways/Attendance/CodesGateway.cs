@@ -38,7 +38,7 @@ namespace ISAMSExtractorLibrary.Gateways.Attendance
   // Check definer
   protected override bool _HasRegistration()
   {
-   return false;
+   return true;
   }
 
   // Implementation of indivual real extraction ops

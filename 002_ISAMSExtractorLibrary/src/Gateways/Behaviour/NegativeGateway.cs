@@ -41,7 +41,7 @@ namespace ISAMSExtractorLibrary.Gateways.Behaviour
   // Check definer
   protected override bool _HasByDates()
   {
-   return false;
+   return true;
   }
 
   // Check definer

@@ -42,7 +42,7 @@ namespace ISAMSExtractorLibrary.Gateways.Behaviour
   // Check definer
   protected override bool _HasByDates()
   {
-   return false;
+   return true;
   }
 
   // Check definer

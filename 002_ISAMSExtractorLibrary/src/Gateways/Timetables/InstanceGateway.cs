@@ -65,9 +65,8 @@ namespace ISAMSExtractorLibrary.Gateways.Timetables
 			Instance instance;
 			foreach (XmlNode xmlWeek in rootWeeks.SelectNodes("Week"))
 			{
-				// Steps a week at a time. start is declared outside the Week loop and is not reset
-				// there.
-				for (; start <= lastDayOfTerm; start = start.AddDays (7))
+				// Steps a week at a time from the start of the year, afresh for each Week.
+				for (start = startOfYear; start <= lastDayOfTerm; start = start.AddDays (7))
 				{
 					foreach (XmlNode xmlDay in xmlWeek.SelectNodes("Days/Day"))
 					{
