@@ -13,4 +13,4 @@ until grep -q 'on https' "$log"; do
     kill -0 $server 2>/dev/null || { cat "$log"; exit 1; }
     sleep 0.2
 done
-cd stubs && SSL_CERT_FILE="$PWD/RecordsServer/cert.pem" dotnet run --project ../001_Extractor --no-build
+cd stubs && SSL_CERT_FILE="$PWD/RecordsServer/cert.pem" dotnet run --project ../Extractor --no-build
