@@ -24,14 +24,13 @@ namespace ISAMSExtractorLibrary
         private static iSAMSClient instance;
 
         /// <summary>
-        /// Maps a staff UserCode to the staff id attribute, despite the field name; filled on first
-        /// lookup.
+        /// Maps a staff UserCode to the staff id attribute; filled on first lookup.
         /// </summary>
-        private Dictionary<string, string> teacherIdToTeacherUserCodeDictionary;
+        private Dictionary<string, string> teacherUserCodeToTeacherIdDictionary;
         /// <summary>
         /// Maps a SetCode to the set id attribute; created lazily in SetIdFromSetCode.
         /// </summary>
-        private Dictionary<string, string> setIdToSetCodeDictionary;
+        private Dictionary<string, string> setCodeToSetIdDictionary;
 
         Uri uri;
         School school;
@@ -39,7 +38,7 @@ namespace ISAMSExtractorLibrary
 
         private iSAMSClient()
         {
-            teacherIdToTeacherUserCodeDictionary = new Dictionary<string, string>();
+            teacherUserCodeToTeacherIdDictionary = new Dictionary<string, string>();
         }
 
         /// <summary>
@@ -108,7 +107,6 @@ namespace ISAMSExtractorLibrary
                     xml = reader.ReadToEnd();
                 }
 
-                oldDoc = new XmlDocument();
                 oldDoc.LoadXml(xml);
 
                 // Added only after LoadXml succeeds, so a failed fetch or bad XML leaves no entry
@@ -226,23 +224,23 @@ namespace ISAMSExtractorLibrary
         {
             // The table is built only while it is empty, so a document with no staff rebuilds it
             // on every call.
-            if (teacherIdToTeacherUserCodeDictionary.Count == 0)
+            if (teacherUserCodeToTeacherIdDictionary.Count == 0)
             {
-                BuildTeacherIdToTeacherUserCodeDictionary();
+                BuildTeacherUserCodeToTeacherIdDictionary();
             }
 
-            if (!teacherIdToTeacherUserCodeDictionary.ContainsKey(teacherUserCode))
+            if (!teacherUserCodeToTeacherIdDictionary.ContainsKey(teacherUserCode))
             {
                 return "";
             }
 
-            return teacherIdToTeacherUserCodeDictionary[teacherUserCode];
+            return teacherUserCodeToTeacherIdDictionary[teacherUserCode];
         }
 
         /// <summary>
         /// Reads from doc directly, so Populate must have run first.
         /// </summary>
-        private void BuildTeacherIdToTeacherUserCodeDictionary()
+        private void BuildTeacherUserCodeToTeacherIdDictionary()
         {
             XmlNodeList teacherMembers = doc.SelectNodes("/iSAMS/HRManager/CurrentStaff/StaffMember");
 
@@ -250,7 +248,7 @@ namespace ISAMSExtractorLibrary
             {
                 // A repeated UserCode keeps its first staff id; a StaffMember without UserCode or
                 // id fails with a null reference.
-                teacherIdToTeacherUserCodeDictionary.TryAdd(teacherMember["UserCode"].InnerText, teacherMember.Attributes["id"].InnerText);
+                teacherUserCodeToTeacherIdDictionary.TryAdd(teacherMember["UserCode"].InnerText, teacherMember.Attributes["id"].InnerText);
             }
         }
 
@@ -259,25 +257,25 @@ namespace ISAMSExtractorLibrary
         /// </summary>
         public string SetIdFromSetCode(string setCode)
         {
-            if (setIdToSetCodeDictionary == null)
+            if (setCodeToSetIdDictionary == null)
             {
-                setIdToSetCodeDictionary = new Dictionary<string, string>();
+                setCodeToSetIdDictionary = new Dictionary<string, string>();
             }
 
-            if (setIdToSetCodeDictionary.Count == 0)
+            if (setCodeToSetIdDictionary.Count == 0)
             {
-                BuildSetIdToSetCodeDictionary();
+                BuildSetCodeToSetIdDictionary();
             }
 
-            if (!setIdToSetCodeDictionary.ContainsKey(setCode))
+            if (!setCodeToSetIdDictionary.ContainsKey(setCode))
             {
                 return "";
             }
 
-            return setIdToSetCodeDictionary[setCode];
+            return setCodeToSetIdDictionary[setCode];
         }
 
-        private void BuildSetIdToSetCodeDictionary()
+        private void BuildSetCodeToSetIdDictionary()
         {
             // Goes through Instance(school), which can swap the shared instance if the school
             // differs, although the results are written to this object's table.
@@ -290,7 +288,7 @@ namespace ISAMSExtractorLibrary
                 // one bad entry does not stop the rest from loading.
                 try
                 {
-                    setIdToSetCodeDictionary.Add(set["SetCode"].InnerText, set.Attributes["Id"].InnerText);
+                    setCodeToSetIdDictionary.Add(set["SetCode"].InnerText, set.Attributes["Id"].InnerText);
                 }
                 catch (Exception)
                 {
@@ -323,7 +321,7 @@ namespace ISAMSExtractorLibrary
                         }
                         else
                         {
-                            currType.Positive = false;;
+                            currType.Positive = false;
                         }
                         currType.Id = typeid;
                         currType.Name = type["Name"].InnerText;
