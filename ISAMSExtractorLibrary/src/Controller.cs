@@ -70,7 +70,7 @@ namespace ISAMSExtractorLibrary
                     // The error body is read but not kept; only the exception is recorded.
                     using (StreamReader streamReader = new StreamReader(We.Response.GetResponseStream()))
                     {
-                        string ErrMessage = streamReader.ReadToEnd();
+                        streamReader.ReadToEnd();
                     }
                 }
             }

@@ -89,7 +89,7 @@ namespace ISAMSExtractorLibrary.Gateways.Behaviour
     typeId = 0;
     // A missing or non-numeric Type leaves typeId at 0, and the record is kept only if the reward
     // types hold a key 0.
-    int.TryParse(node["Type"].InnerText.ToString(), out typeId);
+    int.TryParse(node["Type"].InnerText, out typeId);
 
     if (rewardTypes.ContainsKey(typeId))
     {

@@ -83,7 +83,7 @@ namespace ISAMSExtractorLibrary.Gateways.Behaviour
     typeId = 0;
     // A missing or non-numeric Type leaves typeId at 0, and the record is kept only if key 0
     // exists in the reward types.
-    int.TryParse(node["Type"].InnerText.ToString(), out typeId);
+    int.TryParse(node["Type"].InnerText, out typeId);
 
     if (rewardTypes.ContainsKey(typeId))
     {

@@ -53,14 +53,12 @@ namespace ISAMSExtractorLibrary.Gateways.Timetables
 			// These bounds set the date range of the occurrences produced.
 			var startOfYear = new DateTime(2013, 9, 1);
 			var lastDayOfTerm = new DateTime(2014, 7, 20);
-			var start = new DateTime(2013, 9, 1);
+			var start = startOfYear;
 			
 			
 			var hour = 0;
 			var minutes = 0;
 			var times = new string[] {};
-			
-			DateTime timeParsed;
 			
 			Instance instance;
 			foreach (XmlNode xmlWeek in rootWeeks.SelectNodes("Week"))

@@ -53,9 +53,6 @@ namespace ISAMSExtractorLibrary.Gateways.Users
         /// </summary>
         protected override List<Staff> _ExtractTeaching(School school)
         {
-
-            List<Staff> temp = new List<Staff>();
-
             XmlNode node = iSAMSClient.Instance(school).Doc.SelectSingleNode("/iSAMS/HRManager/CurrentStaff");
 
             return ParseStaffMembers(node);

@@ -65,9 +65,6 @@ namespace ISAMSExtractorLibrary.Gateways.Users
         /// </summary>
         protected override List<Student> _ExtractActive(School school)
         {
-
-            List<Student> temp = new List<Student>();
-
             XmlNode node = iSAMSClient.Instance(school).Doc.SelectSingleNode("/iSAMS/PupilManager/CurrentPupils");
 
             return this.ParseStudents(node);

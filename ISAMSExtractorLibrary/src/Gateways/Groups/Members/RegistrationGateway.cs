@@ -46,9 +46,6 @@ namespace ISAMSExtractorLibrary.Gateways.Groups.Members
 		{
 			var results = new List<Registration>();
 			var result = new Registration();
-
-            // Collects pupils per form; only results is returned.
-            var students = new Dictionary<string, List<string>>();
 			
 			var year = string.Empty;
 			var student = string.Empty;
@@ -62,13 +59,6 @@ namespace ISAMSExtractorLibrary.Gateways.Groups.Members
 				{
 			        year = xmlPupil.SelectSingleNode("Form").InnerText;
 			        student = xmlPupil.SelectSingleNode("SchoolId").InnerText;
-                
-                    if (!students.ContainsKey(year))
-                    {
-                        students.Add(year, new List<string>());
-                    }
-                
-                    students[year].Add(student);
                 
 			        result = new Registration();
 			        // GroupId is the form text, the same value the registration group gateway uses

@@ -47,9 +47,6 @@ namespace ISAMSExtractorLibrary.Gateways.Groups.Members
 		{
 			var results = new List<Year>();
 			var result = new Year();
-
-            // Collects pupils per year; only results is returned.
-            var students = new Dictionary<string, List<string>>();
 			
 			var year = string.Empty;
 			var student = string.Empty;
@@ -63,13 +60,6 @@ namespace ISAMSExtractorLibrary.Gateways.Groups.Members
 				{
 			        year = xmlPupil.SelectSingleNode("NCYear").InnerText;
 			        student = xmlPupil.SelectSingleNode("SchoolId").InnerText;
-                
-                    if (!students.ContainsKey(year))
-                    {
-                        students.Add(year, new List<string>());
-                    }
-                
-                    students[year].Add(student);
                 
 			        result = new Year();
 			        // GroupId is the NCYear text, matching the Id given by the year group gateway.
