@@ -56,22 +56,22 @@ namespace ISAMSExtractorLibrary.Gateways
             }
 
             // If the Buildings node is absent, SelectSingleNode returns null and this line throws.
-            foreach (XmlNode node1 in node.SelectNodes("Building"))
+            foreach (XmlNode building in node.SelectNodes("Building"))
             {
 
-                foreach (XmlNode node2 in node1.SelectNodes("Classrooms/Classroom"))
+                foreach (XmlNode classroom in building.SelectNodes("Classrooms/Classroom"))
                 {
                     data = new Room();
 
-                    data.Id = node2.Attributes["Id"].InnerText;
+                    data.Id = classroom.Attributes["Id"].InnerText;
 
-                    data.Code = node2["Code"].InnerText;
-                    data.Name = node2["Name"].InnerText;
+                    data.Code = classroom["Code"].InnerText;
+                    data.Name = classroom["Name"].InnerText;
                     // Description is optional; a missing element leaves it unset instead of
                     // failing the room.
                     try
                     {
-                        data.Description = node2["Description"].InnerText;
+                        data.Description = classroom["Description"].InnerText;
                     }
                     catch (Exception) { }
 

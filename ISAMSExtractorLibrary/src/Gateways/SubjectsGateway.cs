@@ -43,27 +43,27 @@ namespace ISAMSExtractorLibrary.Gateways
         /// </summary>
         protected override List<Subject> _ExtractActive(FrogExtractorLibrary.Settings.School school)
         {
-            Dictionary<string, Subject> temp = new Dictionary<string, Subject>();
+            Dictionary<string, Subject> subjects = new Dictionary<string, Subject>();
             Subject data;
             System.Xml.XmlDocument doc = iSAMSClient.Instance(school).Doc;
 
-            foreach (System.Xml.XmlNode node1 in doc.SelectSingleNode("/iSAMS/TeachingManager/Departments").SelectNodes("Department")) {
-                foreach (System.Xml.XmlNode node2 in node1.SelectNodes("Subjects/Subject"))
+            foreach (System.Xml.XmlNode department in doc.SelectSingleNode("/iSAMS/TeachingManager/Departments").SelectNodes("Department")) {
+                foreach (System.Xml.XmlNode subject in department.SelectNodes("Subjects/Subject"))
                 {
                     // Any other text, including "0" or "true", drops the subject; a missing Active
                     // element throws.
-                    if(node2["Active"].InnerText=="1")
+                    if(subject["Active"].InnerText=="1")
                     {
                         data = new Subject();
-                        data.Id = node2.Attributes["Id"].InnerText;
-                        data.Code = node2["Code"].InnerText;
+                        data.Id = subject.Attributes["Id"].InnerText;
+                        data.Code = subject["Code"].InnerText;
 
-                        data.Name = node2["Name"].InnerText;
+                        data.Name = subject["Name"].InnerText;
                         // ReportName is optional and, when present, becomes the subject
                         // description.
                         try
                         {
-                            data.Description = node2["ReportName"].InnerText;
+                            data.Description = subject["ReportName"].InnerText;
                         }
                         catch (Exception)
                         {
@@ -71,16 +71,16 @@ namespace ISAMSExtractorLibrary.Gateways
 
                         // Subjects listed under more than one department are kept once, first
                         // department first.
-                        if(!temp.ContainsKey(data.Id))
+                        if(!subjects.ContainsKey(data.Id))
                         {
-                            temp.Add(data.Id, data);
+                            subjects.Add(data.Id, data);
                         }
                     }
 
                 }
             }
 
-            return temp.Values.ToList();
+            return subjects.Values.ToList();
         }
     }
 }

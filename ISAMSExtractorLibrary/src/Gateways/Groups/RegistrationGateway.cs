@@ -51,7 +51,7 @@ namespace ISAMSExtractorLibrary.Gateways.Groups
 			var results = new Dictionary<string, Registration>();
 			var result = new Registration();
 			
-			var year = string.Empty;
+			var form = string.Empty;
 			
 			
 			var root = iSAMSClient.Instance(school).Doc.SelectSingleNode("/iSAMS/PupilManager/CurrentPupils");
@@ -61,18 +61,18 @@ namespace ISAMSExtractorLibrary.Gateways.Groups
                 // A pupil with no Form node throws here and is skipped without adding a group.
                 try
                 {
-                    year = xmlPupil.SelectSingleNode("Form").InnerText;
+                    form = xmlPupil.SelectSingleNode("Form").InnerText;
 
-                    if (!results.ContainsKey(year))
+                    if (!results.ContainsKey(form))
                     {
                         result = new Registration();
                         // The form text is used as the Id, Name and Code, and it matches the
                         // GroupId given by the member gateway.
-                        result.Id = year;
-                        result.Name = year;
-				        result.Code = year;
+                        result.Id = form;
+                        result.Name = form;
+				        result.Code = form;
 				
-				        results.Add(year, result);
+				        results.Add(form, result);
                     }
                 }
 				catch {}

@@ -60,13 +60,13 @@ namespace ISAMSExtractorLibrary.Gateways.Users
 
         private List<Staff> ParseStaffMembers(XmlNode data)
         {
-            List<Staff> temp = new List<Staff>();
+            List<Staff> staffMembers = new List<Staff>();
             foreach (XmlNode node in data.SelectNodes("StaffMember"))
             {
-                temp.Add(ParseStaffMember(node));
+                staffMembers.Add(ParseStaffMember(node));
             }
 
-            return temp;
+            return staffMembers;
         }
 
         /// <summary>

@@ -73,14 +73,14 @@ namespace ISAMSExtractorLibrary.Gateways.Users
 
         private List<Student> ParseStudents(XmlNode data)
         {
-            List<Student> temp = new List<Student>();
+            List<Student> students = new List<Student>();
 
             foreach (XmlNode node in data.SelectNodes("Pupil"))
             {
-                temp.Add(this.ParseStudent(node));
+                students.Add(this.ParseStudent(node));
             }
 
-            return temp;
+            return students;
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace ISAMSExtractorLibrary.Gateways.Groups.Members
 			var results = new List<Registration>();
 			var result = new Registration();
 			
-			var year = string.Empty;
+			var form = string.Empty;
 			var student = string.Empty;
 			
 			var root = iSAMSClient.Instance(school).Doc.SelectSingleNode("/iSAMS/PupilManager/CurrentPupils");
@@ -57,13 +57,13 @@ namespace ISAMSExtractorLibrary.Gateways.Groups.Members
 				// A pupil missing Form or SchoolId is skipped without a record.
 				try
 				{
-			        year = xmlPupil.SelectSingleNode("Form").InnerText;
+			        form = xmlPupil.SelectSingleNode("Form").InnerText;
 			        student = xmlPupil.SelectSingleNode("SchoolId").InnerText;
                 
 			        result = new Registration();
 			        // GroupId is the form text, the same value the registration group gateway uses
 			        // as its Id.
-			        result.GroupId = year;
+			        result.GroupId = form;
 			        result.UserId = student;
 			        results.Add(result);
 				}
