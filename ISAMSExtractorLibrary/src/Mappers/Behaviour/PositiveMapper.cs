@@ -13,8 +13,7 @@ using FrogExtractorLibrary.Utility;
 namespace ISAMSExtractorLibrary.Mappers.Behaviour
 {
     /// <summary>
-    /// The class is named PositiveMapper although its file is PositivesMapper; it has no members
-    /// yet in this library.
+    /// This mapper has no members yet in this library.
     /// </summary>
     public class PositiveMapper
     {

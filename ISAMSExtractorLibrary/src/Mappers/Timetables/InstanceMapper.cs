@@ -13,8 +13,7 @@ using FrogExtractorLibrary.Utility;
 namespace ISAMSExtractorLibrary.Mappers.Timetables
 {
     /// <summary>
-    /// The class is named InstanceMapper although its file is InstancesMapper; it has no members
-    /// yet in this library.
+    /// This mapper has no members yet in this library.
     /// </summary>
     public class InstanceMapper
     {
