@@ -53,7 +53,6 @@ namespace ISAMSExtractorLibrary.Gateways.Timetables
 			// These bounds set the date range of the occurrences produced.
 			var startOfYear = new DateTime(2013, 9, 1);
 			var lastDayOfTerm = new DateTime(2014, 7, 20);
-			var start = startOfYear;
 			
 			
 			var hour = 0;
@@ -64,7 +63,7 @@ namespace ISAMSExtractorLibrary.Gateways.Timetables
 			foreach (XmlNode xmlWeek in rootWeeks.SelectNodes("Week"))
 			{
 				// Steps a week at a time from the start of the year, afresh for each Week.
-				for (start = startOfYear; start <= lastDayOfTerm; start = start.AddDays (7))
+				for (var start = startOfYear; start <= lastDayOfTerm; start = start.AddDays (7))
 				{
 					foreach (XmlNode xmlDay in xmlWeek.SelectNodes("Days/Day"))
 					{
